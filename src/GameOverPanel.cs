@@ -1,4 +1,4 @@
-using VELMENEX.DevKit;
+using TJ.DevKit;
 using BelviNia;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -41,7 +41,7 @@ public class GameOverPanel : SceneCtrl
                 case RuntimePlatform.Android:
                     TJAds.Param param = new TJAds.Param();
                     // These reward steps match the default branch; keep both in step.
-                    param.cbi.Add(VELMENEX.DevKit.EventType.发放奖励, () =>
+                    param.cbi.Add(TJ.DevKit.EventType.发放奖励, () =>
                     {
                         //领取激励，复活
                         GameManager.mCanGameRevive = false;
@@ -61,7 +61,7 @@ public class GameOverPanel : SceneCtrl
                             Movement.mInstance.HideReviveEffect();
                         });
                     });
-                    param.cbi.Add(VELMENEX.DevKit.EventType.没有广告, () =>
+                    param.cbi.Add(TJ.DevKit.EventType.没有广告, () =>
                     {
                         TJSDKBase.Instance.ShowToast("暂无广告，请稍后尝试");
                     });

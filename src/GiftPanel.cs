@@ -1,4 +1,4 @@
-using VELMENEX.DevKit;
+using TJ.DevKit;
 using BelviNia;
 using UnityEngine;
 using UnityEngine.UI;
@@ -91,6 +91,12 @@ public class GiftPanel : SceneCtrl
         int Num = 0;
         string Str = Input.text;
         string Str2 = Input.text;
+        if (string.IsNullOrEmpty(Input.text))
+        {
+            TipText.text = "请输入兑换码";
+            TJSDKBase.Instance.ShowToast("请输入兑换码");
+            return;
+        }
         // A code has exactly 10 characters: a 5-letter prefix and 5 more, e.g. "ACQPZ00042" gives
         // 42.
         if (Str2.Length != 10) {
@@ -116,14 +122,8 @@ public class GiftPanel : SceneCtrl
             Debug.Log("CCQPZ" + Num);
         }
 
-        if (string.IsNullOrEmpty(Input.text))
-        {
-            TipText.text = "请输入兑换码";
-            TJSDKBase.Instance.ShowToast("请输入兑换码");
-            return;
-        }
         //领取10金币的兑换码
-        else if(Str2.StartsWith("ACQPZ") && Num >= 1 && Num <= 99999)
+        if(Str2.StartsWith("ACQPZ") && Num >= 1 && Num <= 99999)
         {
             Debug.Log("---"+HasGive_10_CoinGift.ToString());
             if (HasGive_10_CoinGift)

@@ -2,7 +2,7 @@ using DG.Tweening;
 using ICSharpCode.SharpZipLib;
 using System;
 using System.Collections.Generic;
-using VELMENEX.DevKit;
+using TJ.DevKit;
 using BelviNia;
 using BelviNia.TJAndroid.TJMiniAd;
 using UnityEngine;
@@ -54,7 +54,7 @@ public class Lunch : MonoBehaviour
         if (TJApp.channel.Equals("huawei"))
         {
             TJIap.Param param = new TJIap.Param();
-            param.cbi.Add(VELMENEX.DevKit.EventType.结束, (List<TJIap.Param> list) =>
+            param.cbi.Add(TJ.DevKit.EventType.结束, (List<TJIap.Param> list) =>
             {
                 // Each recognised product is credited, then consumed; any other product name is
                 // logged but neither credited nor consumed.

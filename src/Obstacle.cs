@@ -45,7 +45,7 @@ public class Obstacle : MonoBehaviour {
         if (hasContinuousMotion) {
             switch (pattern) {
             case 1:
-                rigid.MovePosition(((startPos + spdVec * Mathf.Sin((Time.time - startingTime) * 0.5f * bmrg)) - (symmetricVec * Mathf.Cos((Time.time - startingTime) * 0.5f * bmrg)) + symmetricVec) * Time.fixedDeltaTime);
+                rigid.MovePosition(((startPos + spdVec * Mathf.Sin((Time.time - startingTime) * 0.5f * bmrg)) - (symmetricVec * Mathf.Cos((Time.time - startingTime) * 0.5f * bmrg)) + symmetricVec));
                 break;
             case 2:
                 // The second term oscillates at twice the main frequency, scaled by 0.2 * bmrg.
@@ -89,6 +89,14 @@ public class Obstacle : MonoBehaviour {
 
     public void SetMotionElements(int entryTime, int direction, int speed, int frictionOrPattern, int boomerang, int rotation) {
         Debug.Log("-----------SetMotionElements--------------------");
+        startPos = transform.position;
+        setDelay(entryTime);
+        setSpeedVector(speed, direction, 0);
+        // 与速度方向垂直（水平面内），模式1沿它绕圈
+        symmetricVec = new Vector3(-spdVec.z, 0f, spdVec.x);
+        setBoomerangOrFriction(boomerang, frictionOrPattern);
+        setAngularVelocity(new Vector3(0, 0, rotation));
+        hasContinuousMotion = true;
     }
 
     public void setDisplacement(Vector3 displacement) {
@@ -119,6 +127,8 @@ public class Obstacle : MonoBehaviour {
     }
 
     public void setDelay(float entryTime) {
+        delay = entryTime;
+        startingTime = Time.time + delay;
     }
 
     public void setRotation (float rotation) {
@@ -126,8 +136,11 @@ public class Obstacle : MonoBehaviour {
     }
 
     public void setAngularVelocity(Vector3 angularVelocity) {
+        rot = angularVelocity;
     }
 
     public void setBoomerangOrFriction(int boomerang, int frictionOrPattern) {
+        bmrg = boomerang;
+        pattern = frictionOrPattern;
     }
 }
