@@ -44,11 +44,13 @@ public static class Program
 
     static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
-    /// <summary>The active object of that name, unless it is a graphic switched off.</summary>
+    /// <summary>Active, and not a graphic switched off.</summary>
+    public static bool Visible(GameObject go) => go != null && go.activeInHierarchy && !(go.GetComponent<Graphic>() is Graphic graphic && !graphic.enabled);
+
     static GameObject Shown(string name)
     {
         GameObject go = GameObject.Find(name);
-        if (go == null || go.GetComponent<Graphic>() is Graphic graphic && !graphic.enabled)
+        if (!Visible(go))
         {
             Console.WriteLine(name + " is not shown");
             return null;
@@ -94,7 +96,7 @@ public static class Program
         for (int i = 0; i < parent.childCount; i++)
         {
             GameObject go = parent.GetChild(i).gameObject;
-            if (!go.activeSelf || go.GetComponent<Graphic>() is Graphic graphic && !graphic.enabled) continue;
+            if (!Visible(go)) continue;
             if (go.GetComponent<Text>() is Text text) yield return go.name + "=\"" + text.text + "\"";
             else if (go.GetComponent<InputField>() is InputField field) yield return go.name + "=[" + field.text + "]";
             else yield return go.name;

@@ -43,7 +43,7 @@ public class Movement : MonoBehaviour
             return;
         }
         //不能复活了：震屏结束后重新开始
-        TimerManager.AddDelayTimer("GameOver", 1f, arg =>
+        TimerManager.AddDelayTimer("GameOver", 1.5f, arg =>
         {
             GameManager.RestartGame();
             MonoSingleMode<PanelManager>.mInstance.OpenPanel(PanelManager.mSceneNameEnum.StartPanel);
