@@ -400,11 +400,7 @@ namespace UnityEngine
             if (file != null) File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
         }
 
-        public static void DeleteAll()
-        {
-            values.Clear();
-            file = null;
-        }
+        public static void DeleteAll() => values.Clear();
     }
 
     public enum RuntimePlatform { WindowsEditor, LinuxPlayer, IPhonePlayer, Android }
