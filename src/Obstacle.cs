@@ -45,7 +45,7 @@ public class Obstacle : MonoBehaviour {
         if (hasContinuousMotion) {
             switch (pattern) {
             case 1:
-                rigid.MovePosition(((startPos + spdVec * Mathf.Sin((Time.time - startingTime) * 0.5f * bmrg)) - (symmetricVec * Mathf.Cos((Time.time - startingTime) * 0.5f * bmrg)) + symmetricVec));
+                rigid.MovePosition((startPos + spdVec * Mathf.Sin((Time.time - startingTime) * 0.5f * bmrg)) - (symmetricVec * Mathf.Cos((Time.time - startingTime) * 0.5f * bmrg)) + symmetricVec);
                 break;
             case 2:
                 // The second term oscillates at twice the main frequency, scaled by 0.2 * bmrg.
