@@ -34,7 +34,7 @@ public static class Program
             case "type": Shown(words[1])?.GetComponent<InputField>().text = words.Length > 2 ? words[2] : ""; break;
             case "press": Input.SetPointer(true, Number(words[1]), Number(words[2])); break;
             case "release": Input.SetPointer(false, 0, 0); break;
-            case "drag": Drag(words[1], Number(words[2])); break;
+            case "drag": string[] at = words[2].Split(' '); Drag(words[1], Number(at[0]), at.Length > 1 ? Number(at[1]) : 0); break;
             case "wait": Engine.Run(Number(words[1])); break;
             case "show": Show(); break;
             default: Console.WriteLine("commands: click NAME, type NAME TEXT, press X Y, release, drag NAME POS, wait SECONDS, show, quit"); break;
@@ -68,14 +68,15 @@ public static class Program
         else go.GetComponent<IPointerClickHandler>()?.OnPointerClick(new PointerEventData());
     }
 
-    /// <summary>Pointer down on a scroll list, moved to that normalized position, and let go.</summary>
-    static void Drag(string name, float position)
+    /// <summary>Pointer down on a scroll list, moved to that normalized position, and let go at that speed.</summary>
+    static void Drag(string name, float position, float speed)
     {
         GameObject go = Shown(name);
         if (go == null) return;
         go.GetComponent<mScrollRect>().PointDown();
         go.GetComponent<ScrollRect>().horizontalNormalizedPosition = position;
         Engine.Run(0);
+        go.GetComponent<ScrollRect>().velocity = new Vector2(speed, 0);
         go.GetComponent<mScrollRect>().PointUp();
     }
 

@@ -118,12 +118,13 @@ public class RatePanel : SceneCtrl
     }
 
     /// <summary>
-    /// Does not check HasGetReward; every call adds ten coins.
+    /// Adds ten coins only while HasGetReward is unset.
     /// </summary>
     public void GetRewardRightNow()
     {
         Debug.Log("获得到奖励");
-        GameDataManage.GoldCoin += 10;
+        if (!HasGetReward)
+            GameDataManage.GoldCoin += 10;
         TJSDKBase.Instance.ShowToast("五星好评即可获得奖励");
         HasGetReward = true;
     }

@@ -184,11 +184,11 @@ public class ShopPanel : SceneCtrl
             }
         }
 
-        // Only child 3 of the other skins is touched; their other markers stay as RefreshSkin set
-        // them.
+        // Only child 3 of the skins not selected is touched; their other markers stay as RefreshSkin
+        // set them.
         for (int i = 0; i < Skins.transform.childCount; i++)
         {
-            if (i != index)
+            if (i != GameDataManage.GetCurrentSelectSkin())
             {
                 UnSelectSkin(Skins.transform.GetChild(i));
             }

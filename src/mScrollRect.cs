@@ -60,9 +60,9 @@ public class mScrollRect : MonoBehaviour
         // Snapping starts only after the pointer is released and horizontal speed drops below 150.
         if (bo_checkSR && Mathf.Abs(mSR.velocity.x) < 150)
         {
-            mSR.velocity = Vector2.zero;
             bo_checkSR = false;
             CheckPage();
+            mSR.velocity = Vector2.zero;
         }
 
     }

@@ -99,6 +99,9 @@ public class PanelTests
         Assert.Equal(-2f, Play.Get<RectTransform>("Skins").anchoredPosition.x, 3);
         Assert.Equal(1.5f, Play.Get<Transform>("Knife2").localScale.x, 3);
         Assert.True(Play.Get<Transform>("Knife1").localScale.x < 1f);
+        // A short flick, short of halfway, still turns one page.
+        Play.Do("drag SkinsList 0.45 -100", "wait 0.5");
+        Assert.Equal(-3f, Play.Get<RectTransform>("Skins").anchoredPosition.x, 3);
 
         Play.Do("click ShopPanelBackBtn", "wait 0.1");
         Assert.True(Play.Get<Transform>("ShopPanel").localScale.x < 1f);
