@@ -37,7 +37,7 @@ public static class Program
             case "drag": string[] at = words[2].Split(' '); Drag(words[1], Number(at[0]), at.Length > 1 ? Number(at[1]) : 0); break;
             case "wait": Engine.Run(Number(words[1])); break;
             case "show": Show(); break;
-            default: Console.WriteLine("commands: click NAME, type NAME TEXT, press X Y, release, drag NAME POS, wait SECONDS, show, quit"); break;
+            default: Console.WriteLine("commands: click NAME, type NAME TEXT, press X Y, release, drag NAME POS [SPEED], wait SECONDS, show, quit"); break;
         }
         Engine.Run(0);
     }
