@@ -25,15 +25,15 @@ public class CameraMovement : MonoBehaviour
 	private void Awake()
 	{
 		mInstance = this;
-		base.transform.localPosition = new Vector3(0f, 0f, -25.4f);
-		initPos = base.transform.position;
-		initRot = base.transform.rotation;
+		transform.localPosition = new Vector3(0f, 0f, -25.4f);
+		initPos = transform.position;
+		initRot = transform.rotation;
 	}
 
 	public void ResetCamera()
 	{
-		base.transform.position = initPos;
-		base.transform.rotation = initRot;
+		transform.position = initPos;
+		transform.rotation = initRot;
 	}
 
 	private void FixedUpdate()
@@ -41,7 +41,7 @@ public class CameraMovement : MonoBehaviour
 		// Advances only while a level is running. At cameraSpeed 4 that is 4 units per second.
 		if (GameManager.gm.boolGameStart && !GameManager.gm.boolGameComplete && !GameManager.gm.boolGameOver)
 		{
-			base.transform.position += Time.deltaTime * Vector3.forward * cameraSpeed;
+			transform.position += Time.deltaTime * Vector3.forward * cameraSpeed;
 		}
 		// Refreshed every physics step, even while stopped, so the static copies follow the marker
 		// objects.
@@ -52,6 +52,6 @@ public class CameraMovement : MonoBehaviour
 	public void ShakeCamera()
 	{
 		// Shakes for one second on x and y only.
-		base.transform.DOShakePosition(1f, new Vector3(1f, 1f, 0f));
+		transform.DOShakePosition(1f, new Vector3(1f, 1f, 0f));
 	}
 }

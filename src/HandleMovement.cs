@@ -29,7 +29,7 @@ public class HandleMovement : MonoBehaviour
 			if (!clicked)
 			{
 				clicked = true;
-				offset = base.transform.position - Object.FindObjectOfType<CameraMovement>().transform.position;
+				offset = transform.position - Object.FindObjectOfType<CameraMovement>().transform.position;
 			}
 			mousePos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 			// Viewport coordinates run 0 to 1. A pointer at (0.5, 0.2) with offset.z 3 targets
@@ -41,7 +41,7 @@ public class HandleMovement : MonoBehaviour
 		{
 			// Released: moves forward by cameraSpeed each physics step and clears clicked, so the
 			// next press recaptures the offset.
-			rb.MovePosition(base.transform.position + new Vector3(0f, 0f, CameraMovement.cameraSpeed));
+			rb.MovePosition(transform.position + new Vector3(0f, 0f, CameraMovement.cameraSpeed));
 			clicked = false;
 		}
 	}

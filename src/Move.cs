@@ -33,16 +33,16 @@ public class Move : MonoBehaviour
 		switch (moves)
 		{
 		case mov.left:
-			base.transform.position -= Vector3.right * Time.deltaTime * 2f;
+			transform.position -= Vector3.right * Time.deltaTime * 2f;
 			// Only moveLimit.x is used: it bounces between -x and +x at 2 units per second.
-			if (base.transform.position.x <= 0f - moveLimit.x)
+			if (transform.position.x <= 0f - moveLimit.x)
 			{
 				moves = mov.rright;
 			}
 			break;
 		case mov.rright:
-			base.transform.position += Vector3.right * Time.deltaTime * 2f;
-			if (base.transform.position.x >= moveLimit.x)
+			transform.position += Vector3.right * Time.deltaTime * 2f;
+			if (transform.position.x >= moveLimit.x)
 			{
 				moves = mov.left;
 			}

@@ -15,7 +15,7 @@ public class deactivate : MonoBehaviour
 
 	private void Start()
 	{
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(true);
 		// Loops forever, sliding the hand between its start x and local x 160, one second each
 		// way.
 		hand.transform.DOLocalMoveX(160f, 1f).SetEase(Ease.InOutSine).SetLoops(-1, LoopType.Yoyo);
@@ -23,6 +23,5 @@ public class deactivate : MonoBehaviour
 
 	private void Update()
 	{
-		_ = isHide;
 	}
 }
