@@ -35,7 +35,7 @@ public class Move : MonoBehaviour
 		case mov.left:
 			transform.position -= Vector3.right * Time.deltaTime * 2f;
 			// Only moveLimit.x is used: it bounces between -x and +x at 2 units per second.
-			if (transform.position.x <= 0f - moveLimit.x)
+			if (transform.position.x <= -moveLimit.x)
 			{
 				moves = mov.rright;
 			}

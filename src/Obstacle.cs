@@ -104,7 +104,7 @@ public class Obstacle : MonoBehaviour {
         pos.x += displacement.x;
         pos.y += displacement.y;
         // Z displacement is applied negated, matching the Vector3.back direction used for speed.
-        pos.z += (0 - displacement.z);
+        pos.z -= displacement.z;
         transform.position = pos;
     }
 
