@@ -89,8 +89,7 @@ public class GiftPanel : SceneCtrl
     {
         Debug.Log("输入的值是："+Input.text);
         int Num = 0;
-        string Str = Input.text;
-        string Str2 = Input.text;
+        string code = Input.text;
         if (string.IsNullOrEmpty(Input.text))
         {
             TipText.text = "请输入兑换码";
@@ -99,31 +98,31 @@ public class GiftPanel : SceneCtrl
         }
         // A code has exactly 10 characters: a 5-letter prefix and 5 more, e.g. "ACQPZ00042" gives
         // 42.
-        if (Str2.Length != 10) {
+        if (code.Length != 10) {
             TipText.text = "输入兑换码错误";
             TJSDKBase.Instance.ShowToast("输入兑换码错误");
             return;
         }
 
-        if (Str2.StartsWith("ACQPZ"))
+        if (code.StartsWith("ACQPZ"))
         {
             // Replace removes every occurrence of the prefix, not only the leading one.
-            Num = IntParse(Str.Replace("ACQPZ", ""), 0);
+            Num = IntParse(code.Replace("ACQPZ", ""), 0);
             Debug.Log("ACQPZ" + Num);
         }
-        if (Str2.StartsWith("BCQPZ"))
+        if (code.StartsWith("BCQPZ"))
         {
-            Num = IntParse(Str.Replace("BCQPZ", ""), 0);
+            Num = IntParse(code.Replace("BCQPZ", ""), 0);
             Debug.Log("BCQPZ" + Num);
         }
-        if (Str2.StartsWith("CCQPZ"))
+        if (code.StartsWith("CCQPZ"))
         {
-            Num = IntParse(Str.Replace("CCQPZ", ""), 0);
+            Num = IntParse(code.Replace("CCQPZ", ""), 0);
             Debug.Log("CCQPZ" + Num);
         }
 
         //领取10金币的兑换码
-        if(Str2.StartsWith("ACQPZ") && Num >= 1 && Num <= 99999)
+        if(code.StartsWith("ACQPZ") && Num >= 1 && Num <= 99999)
         {
             Debug.Log("---"+HasGive_10_CoinGift.ToString());
             if (HasGive_10_CoinGift)
@@ -140,7 +139,7 @@ public class GiftPanel : SceneCtrl
                 HasGive_10_CoinGift = true;
             }
         }
-        else if (Str2.StartsWith("BCQPZ") && Num >= 1 && Num <= 99999)
+        else if (code.StartsWith("BCQPZ") && Num >= 1 && Num <= 99999)
         {
             //领取20金币的兑换码
             Debug.Log("---" + HasGive_20_CoinGift.ToString());
