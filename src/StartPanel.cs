@@ -170,8 +170,7 @@ public class StartPanel : SceneCtrl, UnityEngine.EventSystems.IPointerClickHandl
                     break;
                 default:
                     #region 直接发放相当于调用过自动回来的那种
-                    int revonum = UnityEngine.Random.Range(3, 9);
-                    GameDataManage.GoldCoin = GameDataManage.GoldCoin + revonum;
+                    GameDataManage.GoldCoin = GameDataManage.GoldCoin + UnityEngine.Random.Range(3, 9);
                     WatchAdBtn.gameObject.SetActive(false);
                     #endregion
                     break;
