@@ -20,7 +20,7 @@ public class GameManager : MonoBehaviour
     //关卡自动生成
     public static bool IsAutoGeneratorLevels = true;
     //最后一关（从0开始）
-    const int MaxLevel = 99;
+    public const int MaxLevel = 99;
     //摄像机起点
     float mCameraStartZ;
 

@@ -30,7 +30,7 @@ public class GamePanel : SceneCtrl
     {
         //设置当前关卡和下一关卡
         CurrentLevelTxet.text = (GameManager.GetCurLevel() + 1).ToString();
-        if (GameManager.GetCurLevel() >= 99)
+        if (GameManager.GetCurLevel() >= GameManager.MaxLevel)
         {
             NextLevelTxet.text = "MAX";
         }
