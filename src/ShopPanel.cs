@@ -135,7 +135,7 @@ public class ShopPanel : SceneCtrl
             }
             else
             {
-                UnlockSkin(Skins.transform.GetChild(i));
+                LockSkin(Skins.transform.GetChild(i));
             }
 
             // This also reapplies the saved skin to the player each time the shop opens.
@@ -206,7 +206,7 @@ public class ShopPanel : SceneCtrl
         skinTransform.GetChild(3).gameObject.SetActive(true);
     }
 
-    void UnlockSkin(Transform skinTransform)
+    void LockSkin(Transform skinTransform)
     {
         skinTransform.GetChild(1).gameObject.SetActive(true);
         skinTransform.GetChild(2).gameObject.SetActive(false);
