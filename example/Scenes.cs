@@ -109,8 +109,9 @@ public static class Scenes
         for (int i = 1; i <= 3; i++)
         {
             // Placed apart as the layout group would place them.
-            UI("CardImage" + i, cards, typeof(Image)).transform.localPosition = new Vector3((i - 2) * 300f, 0, 0);
-            Hidden(UI("Face", cards.transform.GetChild(i - 1).gameObject, typeof(Image)));
+            GameObject card = UI("CardImage" + i, cards, typeof(Image));
+            card.transform.localPosition = new Vector3((i - 2) * 300f, 0, 0);
+            Hidden(UI("Face", card, typeof(Image)));
         }
 
         Buttons(Panel("PassAllLevelPanel", canvas, typeof(PassAllLevelPanel)), "ResetAllLevel", "PlayAgain");
