@@ -168,9 +168,9 @@ public class PanelTests
         Play.Start();
         MonoSingleMode<PanelManager>.mInstance.OpenPanel(PanelManager.mSceneNameEnum.RewardPanel);
         Play.Do("wait 1.5");
-        Assert.True(Play.Get<Transform>("CardImage1").GetChild(0).gameObject.activeSelf);
+        Assert.True(Marker("CardImage1", 0));
         Play.Do("wait 2.8");
-        Assert.False(Play.Get<Transform>("CardImage1").GetChild(0).gameObject.activeSelf);
+        Assert.False(Marker("CardImage1", 0));
         Play.Do("wait 2.5");
         int rounds = (int)typeof(RewardPanel).GetField("ShuffleCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
         Assert.InRange(rounds, 3, 9);
